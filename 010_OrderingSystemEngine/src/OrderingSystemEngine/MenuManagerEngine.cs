@@ -84,7 +84,7 @@ namespace Crestron.OrderingSystemEngine
             ReadFile(menuDataFilePath);
         }
 
-        public short getItemByIndex(short itemIndex) {
+        public short getItemByIndex(int itemIndex) {
             if (itemIndex > -1 && itemIndex < _itemsCount) {
                 _targetItem = itemDataList[itemIndex];
                 return 1; // Successful Action

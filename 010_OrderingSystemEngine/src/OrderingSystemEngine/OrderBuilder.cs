@@ -23,7 +23,7 @@ namespace Crestron.OrderingSystemEngine
         private string _roomID;
         private string _orderID = "";
         private ushort _orderStatus;
-        private string[] _itemList;
+        private string[] _itemList = new string[0];
 
         public OrderBuilder()
         {

@@ -50,6 +50,7 @@ namespace UserModule_ORDERING_SYSTEM_ROOM_DATA_FORWARDER_PROCESSOR_V1_0
                         { 
                         __context__.SourceCodeLine = 197;
                         ROOM_ORDER_STATUS_LIST[ index ] . Value = (ushort) (ORDER_STATUS_LIST[ counter ] .UshortValue) ; 
+                        ROOM_ORDER_ID_LIST[ index ] . UpdateValue ( ORDER_ID_LIST[ counter ] ) ; 
                         __context__.SourceCodeLine = 198;
                         break ; 
                         } 
