@@ -131,7 +131,8 @@ public class RoomServiceSystem
         Modules.Add(instance, create(instance, (Modules.Count + 1).ToString()));
     }
 
-    private object Find(string qualifiedName)
+    // A signal named "instance.NAME" or "instance.NAME[i]".
+    public object Find(string qualifiedName)
     {
         int dot = qualifiedName.IndexOf('.');
         return Signal(Modules[qualifiedName.Substring(0, dot)], qualifiedName.Substring(dot + 1));

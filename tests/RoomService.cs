@@ -37,8 +37,7 @@ public class RoomService
     // The value an output holds now, as "instance.OUTPUT" or "instance.OUTPUT[i]" names it.
     public string Output(string name)
     {
-        int dot = name.IndexOf('.');
-        object output = RoomServiceSystem.Signal(System.Modules[name.Substring(0, dot)], name.Substring(dot + 1));
+        object output = System.Find(name);
         if (output is AnalogOutput) return ((AnalogOutput)output).Value.ToString();
         if (output is DigitalOutput) return ((DigitalOutput)output).Value.ToString();
         return output.ToString();
