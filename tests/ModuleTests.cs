@@ -24,6 +24,17 @@ public class RoomsTests
     }
 
     [Fact]
+    public void ABlankOrShortLineInTheRoomsFileIsSkipped()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "ID,NAME\n201,North\n\n202\n203,East\n\n");
+        RoomService service = new RoomService("rooms.DATA_FILE_PATH=" + file);
+        File.Delete(file);
+        Assert.Equal("2", service.Output("rooms.ROOMS_COUNT"));
+        Assert.Equal("203", service.Output("rooms.ALL_ROOMS_ID[2]"));
+    }
+
+    [Fact]
     public void TheRoomEngineFindsARoomByItsId()
     {
         new RoomService();
@@ -45,6 +56,17 @@ public class MenuTests
         Assert.Equal("Chicken, bacon and egg on toasted bread", service.Output("menu.ALL_ITEMS_DESCRIPTION[1]"));
         Assert.Equal("http://localhost/menu/club.png", service.Output("menu.ALL_ITEMS_IMAGE_URL[1]"));
         Assert.Equal("4", service.Output("menu.ALL_ITEMS_ID[4]"));
+    }
+
+    [Fact]
+    public void ABlankOrShortLineInTheMenuFileIsSkipped()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "ID,NAME,DESCRIPTION,IMAGE\n1,Tea,Hot,tea.png\n\n2,Soup\n3,Cake,\"Warm, sweet\",cake.png\n\n");
+        RoomService service = new RoomService("menu.DATA_FILE_PATH=" + file);
+        File.Delete(file);
+        Assert.Equal("2", service.Output("menu.ITEMS_COUNT"));
+        Assert.Equal("Warm, sweet", service.Output("menu.ALL_ITEMS_DESCRIPTION[2]"));
     }
 
     [Fact]
@@ -223,6 +245,7 @@ public class OrderStatusTests
         Assert.Equal("", service.Output("decoder1.ITEMS_DATA_STRING[2]"));
 
         service.Enter("decoder1 ORDER_DATA_STRING");
+        Assert.Equal("", service.Output("decoder1.ORDER_ID"));
         Assert.Equal("", service.Output("decoder1.ROOM_ID"));
         Assert.Equal("0", service.Output("decoder1.ORDER_STATUS"));
         Assert.Equal("0", service.Output("decoder1.ORDER_ITEMS_COUNT"));

@@ -99,6 +99,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                     { 
                     __context__.SourceCodeLine = 232;
                     TARGET_ORDER_ID__C__  .UpdateValue ( ""  ) ; 
+                    ORDER_ID  .UpdateValue ( TARGET_ORDER_ID__C__  ) ; 
                     __context__.SourceCodeLine = 233;
                     ROOM_ID  .UpdateValue ( ""  ) ; 
                     __context__.SourceCodeLine = 234;

@@ -48,7 +48,7 @@ namespace Crestron.OrderingSystemEngine
                     string pattern = @",(?=(?:[^\""]*\""[^\""]*\"")*(?![^\""]*\""))";
                     string[] lineElements = Regex.Split(currentItemDataLine, pattern);
                     
-                    if (lineElements[0].ToUpper() == "ID") continue;
+                    if (lineElements[0].ToUpper() == "ID" || lineElements.Length < 4) continue;
 
                     _itemDataList[itemIndex].id = lineElements[0];
                     _itemDataList[itemIndex].imageURL = imageFolderPath + lineElements[3];

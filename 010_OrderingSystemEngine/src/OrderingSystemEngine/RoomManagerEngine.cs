@@ -43,7 +43,7 @@ namespace Crestron.OrderingSystemEngine
                     
                     string[] lineElements = currentRoomDataLine.Split(',');
 
-                    if (lineElements[0].ToUpper() == "ID") continue;
+                    if (lineElements[0].ToUpper() == "ID" || lineElements.Length < 2) continue;
 
                     _roomDataList[roomIndex].id = lineElements[0];
                     _roomDataList[roomIndex].name = lineElements[1];
