@@ -43,11 +43,11 @@ namespace UserModule_ORDERING_SYSTEM_MENU_MANAGER_PROCESSOR_V1_0
             
             
             __context__.SourceCodeLine = 157;
-            MENUMANAGERENGINE.imageFolderPath = (string)(BASE_FOLDER_URL.ToString());
+            MENUMANAGERENGINE.imageFolderPath = BASE_FOLDER_URL.ToString();
             __context__.SourceCodeLine = 158;
-            MENUMANAGERENGINE.getMenuItems( (string)( DATA_FILE_PATH.ToString() )) ; 
+            MENUMANAGERENGINE.getMenuItems( DATA_FILE_PATH.ToString()) ; 
             __context__.SourceCodeLine = 160;
-            VCNT = (ushort) ( MENUMANAGERENGINE.itemsCount ) ; 
+            VCNT = MENUMANAGERENGINE.itemsCount ; 
             __context__.SourceCodeLine = 162;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (VCNT > 0))  ) ) 
                 {
@@ -82,7 +82,7 @@ namespace UserModule_ORDERING_SYSTEM_MENU_MANAGER_PROCESSOR_V1_0
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (VCNT < ITEMS_COUNT.Value))  ) ) 
                 { 
                 __context__.SourceCodeLine = 180;
-                ushort __FN_FORSTART_VAL__2 = (ushort) ( VCNT ) ;
+                ushort __FN_FORSTART_VAL__2 = VCNT ;
                 ushort __FN_FOREND_VAL__2 = (ushort)( (ITEMS_COUNT.Value - 1) ); 
                 int __FN_FORSTEP_VAL__2 = (int)1; 
                 for ( COUNT  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (COUNT  >= __FN_FORSTART_VAL__2) && (COUNT  <= __FN_FOREND_VAL__2) ) : ( (COUNT  <= __FN_FORSTART_VAL__2) && (COUNT  >= __FN_FOREND_VAL__2) ) ; COUNT  += (ushort)__FN_FORSTEP_VAL__2) 
@@ -109,7 +109,7 @@ namespace UserModule_ORDERING_SYSTEM_MENU_MANAGER_PROCESSOR_V1_0
                 }
             
             __context__.SourceCodeLine = 194;
-            ITEMS_COUNT  .Value = (ushort) ( VCNT ) ; 
+            ITEMS_COUNT  .Value = VCNT ; 
             
             }
             

@@ -46,13 +46,13 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERINDEX > 0))  ) ) 
                 { 
                 __context__.SourceCodeLine = 164;
-                ORDERSCOUNT = (ushort) (ORDERSMANAGER.ordersCount) ; 
+                ORDERSCOUNT = ORDERSMANAGER.ordersCount ; 
                 __context__.SourceCodeLine = 166;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT > 0))  ) ) 
                     {
                     __context__.SourceCodeLine = 168;
                     ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                    ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERSCOUNT - 1)); 
+                    ushort __FN_FOREND_VAL__1 = (ushort)(ORDERSCOUNT - 1); 
                     int __FN_FORSTEP_VAL__1 = (int)1; 
                     for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                         { 
@@ -67,8 +67,8 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT < ORDERS_COUNT  .Value))  ) ) 
                     {
                     __context__.SourceCodeLine = 176;
-                    ushort __FN_FORSTART_VAL__2 = (ushort) (ORDERSCOUNT);
-                    ushort __FN_FOREND_VAL__2 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                    ushort __FN_FORSTART_VAL__2 = ORDERSCOUNT;
+                    ushort __FN_FOREND_VAL__2 = (ushort)(ORDERS_COUNT  .Value - 1); 
                     int __FN_FORSTEP_VAL__2 = (int)1; 
                     for (LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__2) && (LOOP  <= __FN_FOREND_VAL__2))  : ((LOOP  <= __FN_FORSTART_VAL__2) && (LOOP  >= __FN_FOREND_VAL__2)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                         { 
@@ -80,7 +80,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                     }
                 
                 __context__.SourceCodeLine = 182;
-                ORDERS_COUNT . Value = (ushort) ( ORDERSCOUNT ) ; 
+                ORDERS_COUNT . Value = ORDERSCOUNT ; 
                 __context__.SourceCodeLine = 185;
                 Functions.Pulse ( 50, ORDERS_UPDATED ) ; 
                 }
@@ -113,13 +113,13 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RETURN > 0))  ) ) 
                     { 
                     __context__.SourceCodeLine = 207;
-                    ORDERSCOUNT = (ushort) (ORDERSMANAGER.ordersCount) ; 
+                    ORDERSCOUNT = ORDERSMANAGER.ordersCount ; 
                     __context__.SourceCodeLine = 209;
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT > 0))  ) ) 
                         {
                         __context__.SourceCodeLine = 211;
                         ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                        ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERSCOUNT - 1)); 
+                        ushort __FN_FOREND_VAL__1 = (ushort)(ORDERSCOUNT - 1); 
                         int __FN_FORSTEP_VAL__1 = (int)1; 
                         for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                             { 
@@ -134,8 +134,8 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT < ORDERS_COUNT  .Value))  ) ) 
                         {
                         __context__.SourceCodeLine = 219;
-                        ushort __FN_FORSTART_VAL__2 = (ushort) (ORDERSCOUNT);
-                        ushort __FN_FOREND_VAL__2 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                        ushort __FN_FORSTART_VAL__2 = ORDERSCOUNT;
+                        ushort __FN_FOREND_VAL__2 = (ushort)(ORDERS_COUNT  .Value - 1); 
                         int __FN_FORSTEP_VAL__2 = (int)1; 
                         for (LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__2) && (LOOP  <= __FN_FOREND_VAL__2))  : ((LOOP  <= __FN_FORSTART_VAL__2) && (LOOP  >= __FN_FOREND_VAL__2)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                             { 
@@ -147,7 +147,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                         }
                     
                     __context__.SourceCodeLine = 225;
-                    ORDERS_COUNT . Value = (ushort) ( ORDERSCOUNT ) ; 
+                    ORDERS_COUNT . Value = ORDERSCOUNT ; 
                     __context__.SourceCodeLine = 227;
                     Functions.Pulse ( 50, ORDERS_UPDATED ) ; 
                     }
@@ -205,13 +205,13 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RETURN > 0))  ) ) 
                             { 
                             __context__.SourceCodeLine = 290;
-                            ORDERSCOUNT = (ushort) (ORDERSMANAGER.ordersCount) ; 
+                            ORDERSCOUNT = ORDERSMANAGER.ordersCount ; 
                             __context__.SourceCodeLine = 292;
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT > 0))  ) ) 
                                 {
                                 __context__.SourceCodeLine = 294;
                                 ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                                ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERSCOUNT - 1)); 
+                                ushort __FN_FOREND_VAL__1 = (ushort)(ORDERSCOUNT - 1); 
                                 int __FN_FORSTEP_VAL__1 = (int)1; 
                                 for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                                     { 
@@ -226,8 +226,8 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT < ORDERS_COUNT  .Value))  ) ) 
                                 {
                                 __context__.SourceCodeLine = 302;
-                                ushort __FN_FORSTART_VAL__2 = (ushort) (ORDERSCOUNT);
-                                ushort __FN_FOREND_VAL__2 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                                ushort __FN_FORSTART_VAL__2 = ORDERSCOUNT;
+                                ushort __FN_FOREND_VAL__2 = (ushort)(ORDERS_COUNT  .Value - 1); 
                                 int __FN_FORSTEP_VAL__2 = (int)1; 
                                 for (LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__2) && (LOOP  <= __FN_FOREND_VAL__2))  : ((LOOP  <= __FN_FORSTART_VAL__2) && (LOOP  >= __FN_FOREND_VAL__2)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                                     { 
@@ -239,7 +239,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                                 }
                             
                             __context__.SourceCodeLine = 308;
-                            ORDERS_COUNT . Value = (ushort) ( ORDERSCOUNT ) ; 
+                            ORDERS_COUNT . Value = ORDERSCOUNT ; 
                             __context__.SourceCodeLine = 310;
                             Functions.Pulse ( 50, ORDERS_UPDATED ) ; 
                             } 
@@ -306,7 +306,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                     {
                     __context__.SourceCodeLine = 344;
                     ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                    ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                    ushort __FN_FOREND_VAL__1 = (ushort)(ORDERS_COUNT  .Value - 1); 
                     int __FN_FORSTEP_VAL__1 = (int)1; 
                     for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                         { 
@@ -357,7 +357,7 @@ object SET_ORDER_STATUS_ON_THE_WAY_OnPush_2 ( Object __EventInfo__ )
                 {
                 __context__.SourceCodeLine = 368;
                 ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                ushort __FN_FOREND_VAL__1 = (ushort)(ORDERS_COUNT  .Value - 1); 
                 int __FN_FORSTEP_VAL__1 = (int)1; 
                 for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                     { 
@@ -410,7 +410,7 @@ object SET_ORDER_STATUS_COMPLETED_OnPush_3 ( Object __EventInfo__ )
                 {
                 __context__.SourceCodeLine = 394;
                 ushort __FN_FORSTART_VAL__1 = (ushort) (0);
-                ushort __FN_FOREND_VAL__1 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                ushort __FN_FOREND_VAL__1 = (ushort)(ORDERS_COUNT  .Value - 1); 
                 int __FN_FORSTEP_VAL__1 = (int)1; 
                 for (LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1))  : ((LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                     { 
@@ -427,13 +427,13 @@ object SET_ORDER_STATUS_COMPLETED_OnPush_3 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RETURN > 0))  ) ) 
                 { 
                 __context__.SourceCodeLine = 404;
-                ORDERSCOUNT = (ushort) (ORDERSMANAGER.ordersCount) ; 
+                ORDERSCOUNT = ORDERSMANAGER.ordersCount ; 
                 __context__.SourceCodeLine = 406;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT > 0))  ) ) 
                     {
                     __context__.SourceCodeLine = 408;
                     ushort __FN_FORSTART_VAL__2 = (ushort) (0);
-                    ushort __FN_FOREND_VAL__2 = (ushort)((ushort)(ORDERSCOUNT - 1)); 
+                    ushort __FN_FOREND_VAL__2 = (ushort)(ORDERSCOUNT - 1); 
                     int __FN_FORSTEP_VAL__2 = (int)1; 
                     for (LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__2) && (LOOP  <= __FN_FOREND_VAL__2))  : ((LOOP  <= __FN_FORSTART_VAL__2) && (LOOP  >= __FN_FOREND_VAL__2)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                         { 
@@ -448,8 +448,8 @@ object SET_ORDER_STATUS_COMPLETED_OnPush_3 ( Object __EventInfo__ )
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERSCOUNT < ORDERS_COUNT  .Value))  ) ) 
                     {
                     __context__.SourceCodeLine = 416;
-                    ushort __FN_FORSTART_VAL__3 = (ushort) (ORDERSCOUNT);
-                    ushort __FN_FOREND_VAL__3 = (ushort)((ushort)(ORDERS_COUNT  .Value - 1)); 
+                    ushort __FN_FORSTART_VAL__3 = ORDERSCOUNT;
+                    ushort __FN_FOREND_VAL__3 = (ushort)(ORDERS_COUNT  .Value - 1); 
                     int __FN_FORSTEP_VAL__3 = (int)1; 
                     for (LOOP  = __FN_FORSTART_VAL__3; (__FN_FORSTEP_VAL__3 > 0)  ? ((LOOP  >= __FN_FORSTART_VAL__3) && (LOOP  <= __FN_FOREND_VAL__3))  : ((LOOP  <= __FN_FORSTART_VAL__3) && (LOOP  >= __FN_FOREND_VAL__3)) ; LOOP  += (ushort)__FN_FORSTEP_VAL__3) 
                         { 
@@ -461,7 +461,7 @@ object SET_ORDER_STATUS_COMPLETED_OnPush_3 ( Object __EventInfo__ )
                     }
                 
                 __context__.SourceCodeLine = 422;
-                ORDERS_COUNT . Value = (ushort) ( ORDERSCOUNT ) ; 
+                ORDERS_COUNT . Value = ORDERSCOUNT ; 
                 __context__.SourceCodeLine = 424;
                 Functions.Pulse ( 50, ORDERS_UPDATED ) ; 
                 } 
@@ -562,15 +562,15 @@ object ORDER_DATA_STRING_OnChange_5 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 478;
         Functions.ClearBuffer ( ORDER_DATA_STRING ) ; 
         __context__.SourceCodeLine = 480;
-        while ( Functions.TestForTrue  ( ( Functions.Find( "\n" , (CrestronString)DATABUFFER ))  ) ) 
+        while ( Functions.TestForTrue  ( ( Functions.Find( "\n" , DATABUFFER ))  ) ) 
             { 
             __context__.SourceCodeLine = 482;
-            BUFFERPOS = (ushort) (Functions.Find( "\n" , (CrestronString)DATABUFFER )) ; 
+            BUFFERPOS = (ushort) (Functions.Find( "\n" , DATABUFFER )) ; 
             __context__.SourceCodeLine = 484;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (BUFFERPOS > 0))  ) ) 
                 { 
                 __context__.SourceCodeLine = 486;
-                DATASTRING  .UpdateValue ( Functions.Remove ( (int)BUFFERPOS , (CrestronString)DATABUFFER)  ) ; 
+                DATASTRING  .UpdateValue ( Functions.Remove ( (int)BUFFERPOS , DATABUFFER)  ) ; 
                 __context__.SourceCodeLine = 489;
                 DATASTRING  .UpdateValue ( Functions.Remove ( (Functions.Length( DATASTRING ) - 1) , DATASTRING )  ) ; 
                 __context__.SourceCodeLine = 491;

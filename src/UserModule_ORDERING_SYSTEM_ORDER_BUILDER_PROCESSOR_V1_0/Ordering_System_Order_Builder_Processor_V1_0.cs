@@ -66,7 +66,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                     __context__.SourceCodeLine = 194;
                     ORDER_DATA_STRING  .UpdateValue ( ORDERBUILDER . createOrder ( )  ) ; 
                     __context__.SourceCodeLine = 195;
-                    ORDER_STATUS . Value = (ushort) ( ORDERBUILDER.orderStatus ) ; 
+                    ORDER_STATUS . Value = ORDERBUILDER.orderStatus ; 
                     } 
                 
                 else 
@@ -124,7 +124,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                         if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusNew) ) || Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusUpdated) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusPreparing) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusOnTheWay) ) )) ) ) 
                             { 
                             __context__.SourceCodeLine = 231;
-                            ORDERBUILDER . revertToPreviousOrder ( (ushort)( ORDER_STATUS_FROM_MANAGER.UshortValue )) ; 
+                            ORDERBUILDER . revertToPreviousOrder ( ORDER_STATUS_FROM_MANAGER.UshortValue) ; 
                             } 
                         
                         else 
@@ -138,9 +138,9 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                     } 
                 
                 __context__.SourceCodeLine = 239;
-                TEMP_ITEMS_COUNT = (ushort) ( ORDERBUILDER.itemsCount ) ; 
+                TEMP_ITEMS_COUNT = ORDERBUILDER.itemsCount ; 
                 __context__.SourceCodeLine = 240;
-                ORDER_STATUS . Value = (ushort) ( ORDERBUILDER.orderStatus ) ; 
+                ORDER_STATUS . Value = ORDERBUILDER.orderStatus ; 
                 __context__.SourceCodeLine = 242;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT > 0))  ) ) 
                     { 
@@ -161,7 +161,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT < ITEMS_COUNT.Value))  ) ) 
                     { 
                     __context__.SourceCodeLine = 252;
-                    ushort __FN_FORSTART_VAL__2 = (ushort) ( TEMP_ITEMS_COUNT ) ;
+                    ushort __FN_FORSTART_VAL__2 = TEMP_ITEMS_COUNT ;
                     ushort __FN_FOREND_VAL__2 = (ushort)( (ITEMS_COUNT.Value - 1) ) ;
                     int __FN_FORSTEP_VAL__2 = (int)1;
                     for ( I  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (I >= __FN_FORSTART_VAL__2) && (I <= __FN_FOREND_VAL__2) ) : ( (I <= __FN_FORSTART_VAL__2) && (I >= __FN_FOREND_VAL__2) ) ; I  += (ushort)__FN_FORSTEP_VAL__2) 
@@ -174,7 +174,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                     } 
                 
                 __context__.SourceCodeLine = 258;
-                ITEMS_COUNT . Value = (ushort) ( TEMP_ITEMS_COUNT ) ; 
+                ITEMS_COUNT . Value = TEMP_ITEMS_COUNT ; 
                 } 
             
             else 
@@ -211,9 +211,9 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
             __context__.SourceCodeLine = 276;
             ORDERBUILDER . addItem ( ITEM_DATA_STRING.ToString ( ) ) ; 
             __context__.SourceCodeLine = 278;
-            TEMP_ITEMS_COUNT = (ushort) ( ORDERBUILDER.itemsCount ) ; 
+            TEMP_ITEMS_COUNT = ORDERBUILDER.itemsCount ; 
             __context__.SourceCodeLine = 279;
-            ORDER_STATUS . Value = (ushort) ( ORDERBUILDER.orderStatus ) ; 
+            ORDER_STATUS . Value = ORDERBUILDER.orderStatus ; 
             __context__.SourceCodeLine = 281;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT > 0))  ) ) 
                 { 
@@ -234,7 +234,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT < ITEMS_COUNT.Value))  ) ) 
                 { 
                 __context__.SourceCodeLine = 291;
-                ushort __FN_FORSTART_VAL__2 = (ushort) ( TEMP_ITEMS_COUNT ) ;
+                ushort __FN_FORSTART_VAL__2 = TEMP_ITEMS_COUNT ;
                 ushort __FN_FOREND_VAL__2 = (ushort)( (ITEMS_COUNT.Value - 1) ) ;
                 int __FN_FORSTEP_VAL__2 = (int)1;
                 for ( I  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (I >= __FN_FORSTART_VAL__2) && (I <= __FN_FOREND_VAL__2) ) : ( (I <= __FN_FORSTART_VAL__2) && (I >= __FN_FOREND_VAL__2) ) ; I  += (ushort)__FN_FORSTEP_VAL__2) 
@@ -247,7 +247,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                 } 
             
             __context__.SourceCodeLine = 297;
-            ITEMS_COUNT . Value = (ushort) ( TEMP_ITEMS_COUNT ) ; 
+            ITEMS_COUNT . Value = TEMP_ITEMS_COUNT ; 
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
@@ -273,9 +273,9 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                 __context__.SourceCodeLine = 308;
                 ORDERBUILDER . removeItem ( (ITEM_NUMBER.IntValue - 1) ) ; 
                 __context__.SourceCodeLine = 310;
-                TEMP_ITEMS_COUNT = (ushort) ( ORDERBUILDER.itemsCount ) ; 
+                TEMP_ITEMS_COUNT = ORDERBUILDER.itemsCount ; 
                 __context__.SourceCodeLine = 311;
-                ORDER_STATUS . Value = (ushort) ( ORDERBUILDER.orderStatus ) ; 
+                ORDER_STATUS . Value = ORDERBUILDER.orderStatus ; 
                 __context__.SourceCodeLine = 313;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT > 0))  ) ) 
                     { 
@@ -296,7 +296,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT < ITEMS_COUNT.Value))  ) ) 
                     { 
                     __context__.SourceCodeLine = 323;
-                    ushort __FN_FORSTART_VAL__2 = (ushort) ( TEMP_ITEMS_COUNT ) ;
+                    ushort __FN_FORSTART_VAL__2 = TEMP_ITEMS_COUNT ;
                     ushort __FN_FOREND_VAL__2 = (ushort)( (ITEMS_COUNT.Value - 1) ) ;
                     int __FN_FORSTEP_VAL__2 = (int)1;
                     for ( I  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (I >= __FN_FORSTART_VAL__2) && (I <= __FN_FOREND_VAL__2) ) : ( (I <= __FN_FORSTART_VAL__2) && (I >= __FN_FOREND_VAL__2) ) ; I  += (ushort)__FN_FORSTEP_VAL__2) 
@@ -309,7 +309,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                     } 
                 
                 __context__.SourceCodeLine = 329;
-                ITEMS_COUNT . Value = (ushort) ( TEMP_ITEMS_COUNT ) ; 
+                ITEMS_COUNT . Value = TEMP_ITEMS_COUNT ; 
                 } 
             
             else 
@@ -373,19 +373,19 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
             ushort TEMP_ITEMS_COUNT = 0;
             
             __context__.SourceCodeLine = 360;
-            ORDERBUILDER . orderStatus = (ushort) ( ORDER_STATUS_FROM_MANAGER.UshortValue ) ; 
+            ORDERBUILDER . orderStatus = ORDER_STATUS_FROM_MANAGER.UshortValue ; 
             __context__.SourceCodeLine = 362;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusCompleted) ) || Functions.TestForTrue ( Functions.BoolToInt (ORDER_STATUS_FROM_MANAGER.UshortValue == ORDERBUILDER.StatusCanceled) ) )) ) ) 
                 { 
                 __context__.SourceCodeLine = 364;
                 ORDERBUILDER . clearOrder ( ) ; 
                 __context__.SourceCodeLine = 367;
-                TEMP_ITEMS_COUNT = (ushort) ( ORDERBUILDER.itemsCount ) ; 
+                TEMP_ITEMS_COUNT = ORDERBUILDER.itemsCount ; 
                 __context__.SourceCodeLine = 369;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (TEMP_ITEMS_COUNT < ITEMS_COUNT.Value))  ) ) 
                     { 
                     __context__.SourceCodeLine = 371;
-                    ushort __FN_FORSTART_VAL__1 = (ushort) ( TEMP_ITEMS_COUNT ) ;
+                    ushort __FN_FORSTART_VAL__1 = TEMP_ITEMS_COUNT ;
                     ushort __FN_FOREND_VAL__1 = (ushort)( (ITEMS_COUNT.Value - 1) ) ;
                     int __FN_FORSTEP_VAL__1 = (int)1;
                     for ( I  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (I >= __FN_FORSTART_VAL__1) && (I <= __FN_FOREND_VAL__1) ) : ( (I <= __FN_FORSTART_VAL__1) && (I >= __FN_FOREND_VAL__1) ) ; I  += (ushort)__FN_FORSTEP_VAL__1) 
@@ -398,11 +398,11 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_BUILDER_PROCESSOR_V1_0
                     } 
                 
                 __context__.SourceCodeLine = 377;
-                ITEMS_COUNT . Value = (ushort) ( TEMP_ITEMS_COUNT ) ; 
+                ITEMS_COUNT . Value = TEMP_ITEMS_COUNT ; 
                 } 
             
             __context__.SourceCodeLine = 380;
-            ORDER_STATUS . Value = (ushort) ( ORDERBUILDER.orderStatus ) ; 
+            ORDER_STATUS . Value = ORDERBUILDER.orderStatus ; 
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }

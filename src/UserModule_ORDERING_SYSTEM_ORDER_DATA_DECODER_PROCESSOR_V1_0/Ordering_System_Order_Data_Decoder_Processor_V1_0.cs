@@ -46,7 +46,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                 if ( Functions.TestForTrue  ( ( Functions.Length( ORDER_DATA_STRING ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 196;
-                    ORDERSMANAGER . extractOrderData ( ((object)(ORDER_DATA_STRING)).ToString() ) ; 
+                    ORDERSMANAGER . extractOrderData ( ORDER_DATA_STRING.ToString() ) ; 
                     __context__.SourceCodeLine = 199;
                     TARGET_ORDER_ID__C__  .UpdateValue ( ORDERSMANAGER . targetOrderID  ) ; 
                     __context__.SourceCodeLine = 200;
@@ -54,11 +54,11 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                     __context__.SourceCodeLine = 203;
                     TARGET_ORDER_STATUS = (ushort) ( ORDERSMANAGER.targetOrderStatus ) ; 
                     __context__.SourceCodeLine = 204;
-                    ORDER_STATUS.Value = (ushort) ( TARGET_ORDER_STATUS ) ; 
+                    ORDER_STATUS.Value = TARGET_ORDER_STATUS ; 
                     __context__.SourceCodeLine = 207;
                     ROOM_ID  .UpdateValue ( Functions.Right ( TARGET_ORDER_ID__C__ ,  (int) ( (Functions.Length( TARGET_ORDER_ID__C__ ) - 1) ) )  ) ; 
                     __context__.SourceCodeLine = 210;
-                    TARGET_ORDER_ITEMS_COUNT = (ushort) ( ORDERSMANAGER.targetOrderItemsCount ) ; 
+                    TARGET_ORDER_ITEMS_COUNT = ORDERSMANAGER.targetOrderItemsCount ; 
                     __context__.SourceCodeLine = 212;
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( TARGET_ORDER_ITEMS_COUNT > 0 ))  ) ) 
                         { 
@@ -69,7 +69,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                         for ( aLoopStepCntr__ = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (aLoopStepCntr__ >= __FN_FORSTART_VAL__1) && (aLoopStepCntr__ <= __FN_FOREND_VAL__1) ) : ( (aLoopStepCntr__ <= __FN_FORSTART_VAL__1) && (aLoopStepCntr__ >= __FN_FOREND_VAL__1) ) ; aLoopStepCntr__  += (ushort)__FN_FORSTEP_VAL__1)
                             { 
                             __context__.SourceCodeLine = 216;
-                            ((CrestronString)ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] ) . UpdateValue ( ORDERSMANAGER . targetOrderItemList [ aLoopStepCntr__ ]  ) ; 
+                            ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] . UpdateValue ( ORDERSMANAGER . targetOrderItemList [ aLoopStepCntr__ ]  ) ; 
                             __context__.SourceCodeLine = 214;
                             } 
                         
@@ -79,20 +79,20 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( TARGET_ORDER_ITEMS_COUNT < ORDER_ITEMS_COUNT.Value ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 222;
-                        ushort __FN_FORSTART_VAL__2 = (ushort) ( TARGET_ORDER_ITEMS_COUNT );
+                        ushort __FN_FORSTART_VAL__2 = TARGET_ORDER_ITEMS_COUNT;
                         ushort __FN_FOREND_VAL__2 = (ushort)( (ORDER_ITEMS_COUNT.Value - 1) );
                         int __FN_FORSTEP_VAL__2 = (int)1;
                         for ( aLoopStepCntr__ = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (aLoopStepCntr__ >= __FN_FORSTART_VAL__2) && (aLoopStepCntr__ <= __FN_FOREND_VAL__2) ) : ( (aLoopStepCntr__ <= __FN_FORSTART_VAL__2) && (aLoopStepCntr__ >= __FN_FOREND_VAL__2) ) ; aLoopStepCntr__  += (ushort)__FN_FORSTEP_VAL__2)
                             { 
                             __context__.SourceCodeLine = 224;
-                            ((CrestronString)ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] ) . UpdateValue ( ""  ) ; 
+                            ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] . UpdateValue ( ""  ) ; 
                             __context__.SourceCodeLine = 222;
                             } 
                         
                         } 
                     
                     __context__.SourceCodeLine = 228;
-                    ORDER_ITEMS_COUNT.Value = (ushort) ( TARGET_ORDER_ITEMS_COUNT ) ; 
+                    ORDER_ITEMS_COUNT.Value = TARGET_ORDER_ITEMS_COUNT ; 
                     } 
                 
                 else 

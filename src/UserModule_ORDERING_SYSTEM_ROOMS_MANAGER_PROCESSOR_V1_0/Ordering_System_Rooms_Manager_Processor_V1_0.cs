@@ -29,15 +29,15 @@ namespace UserModule_ORDERING_SYSTEM_ROOMS_MANAGER_PROCESSOR_V1_0
             
             
             __context__.SourceCodeLine = 148;
-            ROOMMANAGER . getRoomsList ( ((object)(DATA_FILE_PATH)).ToString() ) ; 
+            ROOMMANAGER . getRoomsList ( DATA_FILE_PATH.ToString() ) ; 
             __context__.SourceCodeLine = 150;
-            ROOMSCOUNT = (ushort) ( ROOMMANAGER.roomsCount ) ; 
+            ROOMSCOUNT = ROOMMANAGER.roomsCount ; 
             __context__.SourceCodeLine = 152;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ROOMSCOUNT > 0))  ) ) 
                 {
                 __context__.SourceCodeLine = 154;
                 ushort __FN_FORSTART_VAL__1 = (ushort) ( 0 ) ;
-                ushort __FN_FOREND_VAL__1 = (ushort)( (ushort) ( ROOMSCOUNT - 1 ) ); 
+                ushort __FN_FOREND_VAL__1 = (ushort) ( ROOMSCOUNT - 1 ); 
                 int __FN_FORSTEP_VAL__1 = (int)1; 
                 for ( LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (LOOP >= __FN_FORSTART_VAL__1) && (LOOP <= __FN_FOREND_VAL__1) ) : ( (LOOP <= __FN_FORSTART_VAL__1) && (LOOP >= __FN_FOREND_VAL__1) ) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                     {
@@ -58,8 +58,8 @@ namespace UserModule_ORDERING_SYSTEM_ROOMS_MANAGER_PROCESSOR_V1_0
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ROOMSCOUNT < ROOMS_COUNT  .Value))  ) ) 
                 {
                 __context__.SourceCodeLine = 166;
-                ushort __FN_FORSTART_VAL__2 = (ushort) ( ROOMSCOUNT ) ;
-                ushort __FN_FOREND_VAL__2 = (ushort)( (ushort) ( ROOMS_COUNT  .Value - 1 ) ); 
+                ushort __FN_FORSTART_VAL__2 = ROOMSCOUNT ;
+                ushort __FN_FOREND_VAL__2 = (ushort) ( ROOMS_COUNT  .Value - 1 ); 
                 int __FN_FORSTEP_VAL__2 = (int)1; 
                 for ( LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (LOOP >= __FN_FORSTART_VAL__2) && (LOOP <= __FN_FOREND_VAL__2) ) : ( (LOOP <= __FN_FORSTART_VAL__2) && (LOOP >= __FN_FOREND_VAL__2) ) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                     {
@@ -77,7 +77,7 @@ namespace UserModule_ORDERING_SYSTEM_ROOMS_MANAGER_PROCESSOR_V1_0
                 }
             
             __context__.SourceCodeLine = 176;
-            ROOMS_COUNT  .Value = (ushort) ( ROOMSCOUNT ) ; 
+            ROOMS_COUNT  .Value = ROOMSCOUNT ; 
             
             }
             

@@ -46,10 +46,10 @@ namespace UserModule_ORDERING_SYSTEM_ROOM_DATA_FORWARDER_PROCESSOR_V1_0
                 while ( ((__FN2__ >= 0) && (index >= __FN0__)  && (index <= __FN1__)) || ((__FN2__ <= 0) && (index <= __FN0__)  && (index >= __FN1__)) ) 
                     { 
                     __context__.SourceCodeLine = 195;
-                    if ( Functions.TestForTrue  ( Functions.BoolToInt ( ((CrestronString)ORDER_ROOM_ID_LIST[ counter ] == (CrestronString)ROOM_ID_LIST[ index ]) ) )) 
+                    if ( Functions.TestForTrue  ( Functions.BoolToInt ( (ORDER_ROOM_ID_LIST[ counter ] == ROOM_ID_LIST[ index ]) ) )) 
                         { 
                         __context__.SourceCodeLine = 197;
-                        ROOM_ORDER_STATUS_LIST[ index ] . Value = (ushort) (ORDER_STATUS_LIST[ counter ] .UshortValue) ; 
+                        ROOM_ORDER_STATUS_LIST[ index ] . Value = ORDER_STATUS_LIST[ counter ] .UshortValue ; 
                         ROOM_ORDER_ID_LIST[ index ] . UpdateValue ( ORDER_ID_LIST[ counter ] ) ; 
                         __context__.SourceCodeLine = 198;
                         break ; 

@@ -70,23 +70,13 @@ namespace Crestron.Logos.SplusObjects
     public class CrestronString
     {
         private readonly int maxLength;
-        private readonly Action<string> writeThrough;
         private string value = "";
 
         public CrestronString(CrestronStringEncoding encoding, int maxLength, SplusObject owner) { this.maxLength = maxLength; }
 
-        // A view of a string output: what is written to it goes on to the output.
-        internal CrestronString(string value, Action<string> writeThrough)
-        {
-            maxLength = int.MaxValue;
-            this.value = value;
-            this.writeThrough = writeThrough;
-        }
-
         public void UpdateValue(string newValue)
         {
             value = newValue.Length > maxLength ? newValue.Substring(0, maxLength) : newValue;
-            if (writeThrough != null) writeThrough(value);
         }
 
         public void UpdateValue(CrestronString newValue) { UpdateValue(newValue.ToString()); }
@@ -246,8 +236,6 @@ namespace Crestron.Logos.SplusObjects
         public void UpdateValue(CrestronString newValue) { UpdateValue(newValue.ToString()); }
 
         public override string ToString() { return value; }
-
-        public static explicit operator CrestronString(StringOutput output) { return new CrestronString(output.value, output.UpdateValue); }
     }
 
     // A 1-based array of signals, indexed as the modules do.
