@@ -37,7 +37,7 @@ namespace UserModule_ORDERING_SYSTEM_MENU_ITEM_MANAGER_PROCESSOR_V1_0
             SignalEventArgs args = (SignalEventArgs)__EventInfo__;
             try
             {
-                SplusExecutionContext __context__ = SplusThreadStartCode(args);; 
+                SplusExecutionContext __context__ = SplusThreadStartCode(args); 
                 ushort VAR_ITEM_FOUND = 0;
                 
                 
@@ -85,7 +85,7 @@ namespace UserModule_ORDERING_SYSTEM_MENU_ITEM_MANAGER_PROCESSOR_V1_0
             try
             {
                 
-            SplusExecutionContext __context__ = SplusThreadStartCode(args);; 
+            SplusExecutionContext __context__ = SplusThreadStartCode(args); 
             
                 ushort VAR_ITEM_FOUND = 0;
                 

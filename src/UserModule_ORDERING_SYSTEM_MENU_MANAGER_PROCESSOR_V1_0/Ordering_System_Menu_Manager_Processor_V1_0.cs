@@ -37,9 +37,9 @@ namespace UserModule_ORDERING_SYSTEM_MENU_MANAGER_PROCESSOR_V1_0
         
         void GETMENUITEMS (  SplusExecutionContext __context__ ) 
             { 
-            ushort COUNT = 0;
+            ushort LOOP = 0;
             
-            ushort VCNT = 0;
+            ushort ITEMSCOUNT = 0;
             
             
             __context__.SourceCodeLine = 157;
@@ -47,69 +47,69 @@ namespace UserModule_ORDERING_SYSTEM_MENU_MANAGER_PROCESSOR_V1_0
             __context__.SourceCodeLine = 158;
             MENUMANAGERENGINE.getMenuItems( DATA_FILE_PATH.ToString()) ; 
             __context__.SourceCodeLine = 160;
-            VCNT = MENUMANAGERENGINE.itemsCount ; 
+            ITEMSCOUNT = MENUMANAGERENGINE.itemsCount ; 
             __context__.SourceCodeLine = 162;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (VCNT > 0))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ITEMSCOUNT > 0))  ) ) 
                 {
                 __context__.SourceCodeLine = 164;
                 ushort __FN_FORSTART_VAL__1 = (ushort) ( 0 ) ;
-                ushort __FN_FOREND_VAL__1 = (ushort)( (VCNT - 1) ); 
+                ushort __FN_FOREND_VAL__1 = (ushort)( (ITEMSCOUNT - 1) ); 
                 int __FN_FORSTEP_VAL__1 = (int)1; 
-                for ( COUNT  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (COUNT  >= __FN_FORSTART_VAL__1) && (COUNT  <= __FN_FOREND_VAL__1) ) : ( (COUNT  <= __FN_FORSTART_VAL__1) && (COUNT  >= __FN_FOREND_VAL__1) ) ; COUNT  += (ushort)__FN_FORSTEP_VAL__1) 
+                for ( LOOP  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (LOOP  >= __FN_FORSTART_VAL__1) && (LOOP  <= __FN_FOREND_VAL__1) ) : ( (LOOP  <= __FN_FORSTART_VAL__1) && (LOOP  >= __FN_FOREND_VAL__1) ) ; LOOP  += (ushort)__FN_FORSTEP_VAL__1) 
                     {
                     __context__.SourceCodeLine = 166;
-                    MENUITEMLIST [ (int)COUNT] . ID . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)COUNT]. id  ) ; 
+                    MENUITEMLIST [ (int)LOOP] . ID . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)LOOP]. id  ) ; 
                     __context__.SourceCodeLine = 167;
-                    MENUITEMLIST [ (int)COUNT] . NAME . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)COUNT]. name  ) ; 
+                    MENUITEMLIST [ (int)LOOP] . NAME . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)LOOP]. name  ) ; 
                     __context__.SourceCodeLine = 168;
-                    MENUITEMLIST [ (int)COUNT] . DESCRIPTION . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)COUNT]. description  ) ; 
+                    MENUITEMLIST [ (int)LOOP] . DESCRIPTION . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)LOOP]. description  ) ; 
                     __context__.SourceCodeLine = 169;
-                    MENUITEMLIST [ (int)COUNT] . IMAGEURL . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)COUNT]. imageURL  ) ; 
+                    MENUITEMLIST [ (int)LOOP] . IMAGEURL . UpdateValue ( MENUMANAGERENGINE . itemDataList [ (int)LOOP]. imageURL  ) ; 
                     __context__.SourceCodeLine = 171;
-                    ALL_ITEMS_ID [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . ID  ) ; 
+                    ALL_ITEMS_ID [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . ID  ) ; 
                     __context__.SourceCodeLine = 172;
-                    ALL_ITEMS_NAME [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . NAME  ) ; 
+                    ALL_ITEMS_NAME [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . NAME  ) ; 
                     __context__.SourceCodeLine = 173;
-                    ALL_ITEMS_DESCRIPTION [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . DESCRIPTION  ) ; 
+                    ALL_ITEMS_DESCRIPTION [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . DESCRIPTION  ) ; 
                     __context__.SourceCodeLine = 174;
-                    ALL_ITEMS_IMAGE_URL [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . IMAGEURL  ) ; 
+                    ALL_ITEMS_IMAGE_URL [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . IMAGEURL  ) ; 
                     __context__.SourceCodeLine = 164;
                     } 
                 
                 }
             
             __context__.SourceCodeLine = 178;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (VCNT < ITEMS_COUNT.Value))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ITEMSCOUNT < ITEMS_COUNT.Value))  ) ) 
                 { 
                 __context__.SourceCodeLine = 180;
-                ushort __FN_FORSTART_VAL__2 = VCNT ;
+                ushort __FN_FORSTART_VAL__2 = ITEMSCOUNT ;
                 ushort __FN_FOREND_VAL__2 = (ushort)( (ITEMS_COUNT.Value - 1) ); 
                 int __FN_FORSTEP_VAL__2 = (int)1; 
-                for ( COUNT  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (COUNT  >= __FN_FORSTART_VAL__2) && (COUNT  <= __FN_FOREND_VAL__2) ) : ( (COUNT  <= __FN_FORSTART_VAL__2) && (COUNT  >= __FN_FOREND_VAL__2) ) ; COUNT  += (ushort)__FN_FORSTEP_VAL__2) 
+                for ( LOOP  = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (LOOP  >= __FN_FORSTART_VAL__2) && (LOOP  <= __FN_FOREND_VAL__2) ) : ( (LOOP  <= __FN_FORSTART_VAL__2) && (LOOP  >= __FN_FOREND_VAL__2) ) ; LOOP  += (ushort)__FN_FORSTEP_VAL__2) 
                     { 
                     __context__.SourceCodeLine = 182;
-                    MENUITEMLIST [ (int)COUNT] . ID . UpdateValue ( "" ) ; 
+                    MENUITEMLIST [ (int)LOOP] . ID . UpdateValue ( "" ) ; 
                     __context__.SourceCodeLine = 183;
-                    MENUITEMLIST [ (int)COUNT] . NAME . UpdateValue ( "" ) ; 
+                    MENUITEMLIST [ (int)LOOP] . NAME . UpdateValue ( "" ) ; 
                     __context__.SourceCodeLine = 184;
-                    MENUITEMLIST [ (int)COUNT] . DESCRIPTION . UpdateValue ( "" ) ; 
+                    MENUITEMLIST [ (int)LOOP] . DESCRIPTION . UpdateValue ( "" ) ; 
                     __context__.SourceCodeLine = 185;
-                    MENUITEMLIST [ (int)COUNT] . IMAGEURL . UpdateValue ( "" ) ; 
+                    MENUITEMLIST [ (int)LOOP] . IMAGEURL . UpdateValue ( "" ) ; 
                     __context__.SourceCodeLine = 187;
-                    ALL_ITEMS_ID [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . ID  ) ; 
+                    ALL_ITEMS_ID [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . ID  ) ; 
                     __context__.SourceCodeLine = 188;
-                    ALL_ITEMS_NAME [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . NAME  ) ; 
+                    ALL_ITEMS_NAME [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . NAME  ) ; 
                     __context__.SourceCodeLine = 189;
-                    ALL_ITEMS_DESCRIPTION [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . DESCRIPTION  ) ; 
+                    ALL_ITEMS_DESCRIPTION [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . DESCRIPTION  ) ; 
                     __context__.SourceCodeLine = 190;
-                    ALL_ITEMS_IMAGE_URL [ COUNT + 1] . UpdateValue ( MENUITEMLIST [ (int)COUNT] . IMAGEURL  ) ; 
+                    ALL_ITEMS_IMAGE_URL [ LOOP + 1] . UpdateValue ( MENUITEMLIST [ (int)LOOP] . IMAGEURL  ) ; 
                     __context__.SourceCodeLine = 180;
                     } 
                 
                 }
             
             __context__.SourceCodeLine = 194;
-            ITEMS_COUNT  .Value = VCNT ; 
+            ITEMS_COUNT  .Value = ITEMSCOUNT ; 
             
             }
             

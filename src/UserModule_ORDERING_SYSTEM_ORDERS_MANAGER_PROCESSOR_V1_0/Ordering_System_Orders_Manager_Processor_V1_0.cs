@@ -36,14 +36,14 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
         private void ADDORDER (  SplusExecutionContext __context__, CrestronString ORDERDATA ) 
             { 
             ushort LOOP = 0;
-            ushort ORDERINDEX = 0;
+            ushort RETURN = 0;
             ushort ORDERSCOUNT = 0;
             
             
             __context__.SourceCodeLine = 160;
-            ORDERINDEX = (ushort) (ORDERSMANAGER.addOrder( ORDERDATA .ToString() )) ; 
+            RETURN = (ushort) (ORDERSMANAGER.addOrder( ORDERDATA .ToString() )) ; 
             __context__.SourceCodeLine = 162;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ORDERINDEX > 0))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (RETURN > 0))  ) ) 
                 { 
                 __context__.SourceCodeLine = 164;
                 ORDERSCOUNT = ORDERSMANAGER.ordersCount ; 
@@ -90,7 +90,7 @@ namespace UserModule_ORDERING_SYSTEM_ORDERS_MANAGER_PROCESSOR_V1_0
                 __context__.SourceCodeLine = 189;
                 Trace( "++++++++++++++++++++") ; 
                 __context__.SourceCodeLine = 190;
-                Trace( "+++++ SIMPL+ LOG: Error: Failed to Add Order: {0:d}", (short)ORDERINDEX) ; 
+                Trace( "+++++ SIMPL+ LOG: Error: Failed to Add Order: {0:d}", (short)RETURN) ; 
                 __context__.SourceCodeLine = 191;
                 Trace( "++++++++++++++++++++") ; 
                 } 

@@ -36,8 +36,8 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
             try
             {
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
-                ushort aLoopStepCntr__ = 0;
-                CrestronString TARGET_ORDER_ID__C__ =  new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 10, this );
+                ushort I = 0;
+                CrestronString TARGET_ORDER_ID =  new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 10, this );
                 ushort TARGET_ORDER_STATUS = 0;
                 ushort TARGET_ORDER_ITEMS_COUNT = 0;
                 
@@ -48,15 +48,15 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                     __context__.SourceCodeLine = 196;
                     ORDERSMANAGER . extractOrderData ( ORDER_DATA_STRING.ToString() ) ; 
                     __context__.SourceCodeLine = 199;
-                    TARGET_ORDER_ID__C__  .UpdateValue ( ORDERSMANAGER . targetOrderID  ) ; 
+                    TARGET_ORDER_ID  .UpdateValue ( ORDERSMANAGER . targetOrderID  ) ; 
                     __context__.SourceCodeLine = 200;
-                    ORDER_ID  .UpdateValue ( TARGET_ORDER_ID__C__  ) ; 
+                    ORDER_ID  .UpdateValue ( TARGET_ORDER_ID  ) ; 
                     __context__.SourceCodeLine = 203;
                     TARGET_ORDER_STATUS = (ushort) ( ORDERSMANAGER.targetOrderStatus ) ; 
                     __context__.SourceCodeLine = 204;
                     ORDER_STATUS.Value = TARGET_ORDER_STATUS ; 
                     __context__.SourceCodeLine = 207;
-                    ROOM_ID  .UpdateValue ( Functions.Right ( TARGET_ORDER_ID__C__ ,  (int) ( (Functions.Length( TARGET_ORDER_ID__C__ ) - 1) ) )  ) ; 
+                    ROOM_ID  .UpdateValue ( Functions.Right ( TARGET_ORDER_ID ,  (int) ( (Functions.Length( TARGET_ORDER_ID ) - 1) ) )  ) ; 
                     __context__.SourceCodeLine = 210;
                     TARGET_ORDER_ITEMS_COUNT = ORDERSMANAGER.targetOrderItemsCount ; 
                     __context__.SourceCodeLine = 212;
@@ -66,10 +66,10 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                         ushort __FN_FORSTART_VAL__1 = (ushort) (0);
                         ushort __FN_FOREND_VAL__1 = (ushort)( (TARGET_ORDER_ITEMS_COUNT - 1) );
                         int __FN_FORSTEP_VAL__1 = (int)1;
-                        for ( aLoopStepCntr__ = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (aLoopStepCntr__ >= __FN_FORSTART_VAL__1) && (aLoopStepCntr__ <= __FN_FOREND_VAL__1) ) : ( (aLoopStepCntr__ <= __FN_FORSTART_VAL__1) && (aLoopStepCntr__ >= __FN_FOREND_VAL__1) ) ; aLoopStepCntr__  += (ushort)__FN_FORSTEP_VAL__1)
+                        for ( I = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (I >= __FN_FORSTART_VAL__1) && (I <= __FN_FOREND_VAL__1) ) : ( (I <= __FN_FORSTART_VAL__1) && (I >= __FN_FOREND_VAL__1) ) ; I  += (ushort)__FN_FORSTEP_VAL__1)
                             { 
                             __context__.SourceCodeLine = 216;
-                            ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] . UpdateValue ( ORDERSMANAGER . targetOrderItemList [ aLoopStepCntr__ ]  ) ; 
+                            ITEMS_DATA_STRING[ I + 1 ] . UpdateValue ( ORDERSMANAGER . targetOrderItemList [ I ]  ) ; 
                             __context__.SourceCodeLine = 214;
                             } 
                         
@@ -82,10 +82,10 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                         ushort __FN_FORSTART_VAL__2 = TARGET_ORDER_ITEMS_COUNT;
                         ushort __FN_FOREND_VAL__2 = (ushort)( (ORDER_ITEMS_COUNT.Value - 1) );
                         int __FN_FORSTEP_VAL__2 = (int)1;
-                        for ( aLoopStepCntr__ = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (aLoopStepCntr__ >= __FN_FORSTART_VAL__2) && (aLoopStepCntr__ <= __FN_FOREND_VAL__2) ) : ( (aLoopStepCntr__ <= __FN_FORSTART_VAL__2) && (aLoopStepCntr__ >= __FN_FOREND_VAL__2) ) ; aLoopStepCntr__  += (ushort)__FN_FORSTEP_VAL__2)
+                        for ( I = __FN_FORSTART_VAL__2; (__FN_FORSTEP_VAL__2 > 0)  ? ( (I >= __FN_FORSTART_VAL__2) && (I <= __FN_FOREND_VAL__2) ) : ( (I <= __FN_FORSTART_VAL__2) && (I >= __FN_FOREND_VAL__2) ) ; I  += (ushort)__FN_FORSTEP_VAL__2)
                             { 
                             __context__.SourceCodeLine = 224;
-                            ITEMS_DATA_STRING[ aLoopStepCntr__ + 1 ] . UpdateValue ( ""  ) ; 
+                            ITEMS_DATA_STRING[ I + 1 ] . UpdateValue ( ""  ) ; 
                             __context__.SourceCodeLine = 222;
                             } 
                         
@@ -98,8 +98,8 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                 else 
                     { 
                     __context__.SourceCodeLine = 232;
-                    TARGET_ORDER_ID__C__  .UpdateValue ( ""  ) ; 
-                    ORDER_ID  .UpdateValue ( TARGET_ORDER_ID__C__  ) ; 
+                    TARGET_ORDER_ID  .UpdateValue ( ""  ) ; 
+                    ORDER_ID  .UpdateValue ( TARGET_ORDER_ID  ) ; 
                     __context__.SourceCodeLine = 233;
                     ROOM_ID  .UpdateValue ( ""  ) ; 
                     __context__.SourceCodeLine = 234;

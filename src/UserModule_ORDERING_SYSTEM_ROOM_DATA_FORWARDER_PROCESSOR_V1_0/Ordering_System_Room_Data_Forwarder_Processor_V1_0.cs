@@ -31,32 +31,32 @@ namespace UserModule_ORDERING_SYSTEM_ROOM_DATA_FORWARDER_PROCESSOR_V1_0
             try
             {
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
-                ushort index = 0;
+                ushort ROOM_INDEX = 0;
                 
-                ushort counter = 0;
+                ushort ORDER_INDEX = 0;
                 
                 
                 __context__.SourceCodeLine = 191;
-                counter = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
+                ORDER_INDEX = (ushort) ( Functions.GetLastModifiedArrayIndex( __SignalEventArg__ ) ) ; 
                 __context__.SourceCodeLine = 193;
-                ushort __FN0__ = (ushort) ( 1 ) ;
-                ushort __FN1__ = (ushort) ( 30 ) ;
-                int __FN2__ = (int) ( 1) ;
-                index = (ushort) ( __FN0__ ) ;
-                while ( ((__FN2__ >= 0) && (index >= __FN0__)  && (index <= __FN1__)) || ((__FN2__ <= 0) && (index <= __FN0__)  && (index >= __FN1__)) ) 
+                ushort __FN_FORSTART_VAL__1 = (ushort) ( 1 ) ;
+                ushort __FN_FOREND_VAL__1 = (ushort) ( 30 ) ;
+                int __FN_FORSTEP_VAL__1 = (int) ( 1) ;
+                ROOM_INDEX = __FN_FORSTART_VAL__1 ;
+                while ( ((__FN_FORSTEP_VAL__1 >= 0) && (ROOM_INDEX >= __FN_FORSTART_VAL__1)  && (ROOM_INDEX <= __FN_FOREND_VAL__1)) || ((__FN_FORSTEP_VAL__1 <= 0) && (ROOM_INDEX <= __FN_FORSTART_VAL__1)  && (ROOM_INDEX >= __FN_FOREND_VAL__1)) ) 
                     { 
                     __context__.SourceCodeLine = 195;
-                    if ( Functions.TestForTrue  ( Functions.BoolToInt ( (ORDER_ROOM_ID_LIST[ counter ] == ROOM_ID_LIST[ index ]) ) )) 
+                    if ( Functions.TestForTrue  ( Functions.BoolToInt ( (ORDER_ROOM_ID_LIST[ ORDER_INDEX ] == ROOM_ID_LIST[ ROOM_INDEX ]) ) )) 
                         { 
                         __context__.SourceCodeLine = 197;
-                        ROOM_ORDER_STATUS_LIST[ index ] . Value = ORDER_STATUS_LIST[ counter ] .UshortValue ; 
-                        ROOM_ORDER_ID_LIST[ index ] . UpdateValue ( ORDER_ID_LIST[ counter ] ) ; 
+                        ROOM_ORDER_STATUS_LIST[ ROOM_INDEX ] . Value = ORDER_STATUS_LIST[ ORDER_INDEX ] .UshortValue ; 
+                        ROOM_ORDER_ID_LIST[ ROOM_INDEX ] . UpdateValue ( ORDER_ID_LIST[ ORDER_INDEX ] ) ; 
                         __context__.SourceCodeLine = 198;
                         break ; 
                         } 
                     
                     __context__.SourceCodeLine = 193;
-                    index  = (ushort) ( (index + __FN2__) ) ; 
+                    ROOM_INDEX  = (ushort) ( (ROOM_INDEX + __FN_FORSTEP_VAL__1) ) ; 
                     } 
                 
                 
