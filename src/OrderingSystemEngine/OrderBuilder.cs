@@ -119,11 +119,10 @@ namespace Crestron.OrderingSystemEngine
 
         public string cancelOrder()
         {
-            string orderClosureString;
             string roomOrOrderLabel;
             string currentOrderStatus;
 
-            string itemsString = "";
+            string orderClosureString = "";
 
             currentOrderStatus = _StatusCanceled.ToString("00");
 
@@ -139,15 +138,13 @@ namespace Crestron.OrderingSystemEngine
                 }
 
                 orderClosureString = roomOrOrderLabel + ":S" + currentOrderStatus + "\n";
-
-                itemsString = orderClosureString;
             }
             else
             {
-                itemsString = "";
+                orderClosureString = "";
             }
 
-            return itemsString;
+            return orderClosureString;
         }
 
         public void revertToPreviousOrder(ushort status) {
