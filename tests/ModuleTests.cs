@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Crestron.OrderingSystemEngine;
 using Xunit;
 
@@ -35,6 +36,22 @@ public class RoomsTests
     }
 
     [Fact]
+    public void AReloadThatFailsKeepsTheRoomsAndClosesTheFile()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "ID,NAME\n201,North\n");
+        RoomService service = new RoomService("rooms.DATA_FILE_PATH=" + file);
+
+        // More rooms than the engine's list holds: the read stops partway.
+        File.WriteAllText(file, "ID,NAME\n" + string.Concat(Enumerable.Range(1, 201).Select(i => i + ",Room\n")));
+        service.Enter("rooms GET_ALL_ROOMS_DETAILS");
+        File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+        File.Delete(file);
+        Assert.Equal("1", service.Output("rooms.ROOMS_COUNT"));
+        Assert.Equal("201", service.Output("rooms.ALL_ROOMS_ID[1]"));
+    }
+
+    [Fact]
     public void TheRoomEngineFindsARoomByItsId()
     {
         new RoomService();
@@ -67,6 +84,23 @@ public class MenuTests
         File.Delete(file);
         Assert.Equal("2", service.Output("menu.ITEMS_COUNT"));
         Assert.Equal("Warm, sweet", service.Output("menu.ALL_ITEMS_DESCRIPTION[2]"));
+    }
+
+    [Fact]
+    public void AReloadThatFailsKeepsTheMenuAndClosesTheFile()
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "ID,NAME,DESCRIPTION,IMAGE\n1,Tea,Hot,tea.png\n");
+        RoomService service = new RoomService("menu.DATA_FILE_PATH=" + file);
+
+        // More items than the engine's list holds: the read stops partway.
+        File.WriteAllText(file, "ID,NAME,DESCRIPTION,IMAGE\n" + string.Concat(Enumerable.Range(1, 201).Select(i => i + ",Soup,Hot,soup.png\n")));
+        service.Enter("menu GET_ALL_ITEMS_DETAILS", "item SEARCH_ITEM_ID 2");
+        File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+        File.Delete(file);
+        Assert.Equal("1", service.Output("menu.ITEMS_COUNT"));
+        Assert.Equal("Tea", service.Output("menu.ALL_ITEMS_NAME[1]"));
+        Assert.Equal("", service.Output("item.TARGET_ITEM_NAME"));
     }
 
     [Fact]

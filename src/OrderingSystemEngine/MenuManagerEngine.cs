@@ -38,8 +38,8 @@ namespace Crestron.OrderingSystemEngine
             try
             {
 
-                StreamReader sr = new StreamReader(filePath, Encoding.Default);
-                _itemDataList = new ItemDataStructure[200];
+                using StreamReader sr = new StreamReader(filePath, Encoding.Default);
+                ItemDataStructure[] newItemDataList = new ItemDataStructure[200];
 
                 for (itemIndex = 0; !sr.EndOfStream; )
                 {
@@ -50,25 +50,26 @@ namespace Crestron.OrderingSystemEngine
                     
                     if (lineElements[0].ToUpper() == "ID" || lineElements.Length < 4) continue;
 
-                    _itemDataList[itemIndex].id = lineElements[0];
-                    _itemDataList[itemIndex].imageURL = imageFolderPath + lineElements[3];
+                    newItemDataList[itemIndex].id = lineElements[0];
+                    newItemDataList[itemIndex].imageURL = imageFolderPath + lineElements[3];
                     
                     string itemName = lineElements[1];
                     if (itemName.StartsWith("\"") && itemName.EndsWith("\""))
-                        _itemDataList[itemIndex].name = itemName.Substring(1, itemName.Length - 2);
+                        newItemDataList[itemIndex].name = itemName.Substring(1, itemName.Length - 2);
                     else
-                        _itemDataList[itemIndex].name = itemName;
+                        newItemDataList[itemIndex].name = itemName;
 
                     string itemDescription = lineElements[2];
                     if (itemDescription.StartsWith("\"") && itemDescription.EndsWith("\""))
-                        _itemDataList[itemIndex].description = itemDescription.Substring(1, itemDescription.Length - 2);
+                        newItemDataList[itemIndex].description = itemDescription.Substring(1, itemDescription.Length - 2);
                     else
-                        _itemDataList[itemIndex].description = itemDescription;
+                        newItemDataList[itemIndex].description = itemDescription;
 
                     itemIndex++;
                 }
                 sr.Close();
 
+                _itemDataList = newItemDataList;
                 _itemsCount = Convert.ToUInt16(itemIndex);
             }
             catch (Exception e)

@@ -34,8 +34,8 @@ namespace Crestron.OrderingSystemEngine
             
             try
             {
-                StreamReader sr = new StreamReader(filePath, Encoding.Default);
-                _roomDataList = new RoomDataStructure[200];
+                using StreamReader sr = new StreamReader(filePath, Encoding.Default);
+                RoomDataStructure[] newRoomDataList = new RoomDataStructure[200];
                                 
                 for (roomIndex = 0; !sr.EndOfStream; )
                 {
@@ -45,12 +45,13 @@ namespace Crestron.OrderingSystemEngine
 
                     if (lineElements[0].ToUpper() == "ID" || lineElements.Length < 2) continue;
 
-                    _roomDataList[roomIndex].id = lineElements[0];
-                    _roomDataList[roomIndex].name = lineElements[1];
+                    newRoomDataList[roomIndex].id = lineElements[0];
+                    newRoomDataList[roomIndex].name = lineElements[1];
                     roomIndex++;
                 }
                 sr.Close();
 
+                _roomDataList = newRoomDataList;
                 _roomsCount = Convert.ToUInt16(roomIndex);
             }
             catch (Exception e)
