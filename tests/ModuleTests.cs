@@ -283,6 +283,7 @@ public class OrderStatusTests
         Assert.Equal("", service.Output("decoder1.ROOM_ID"));
         Assert.Equal("0", service.Output("decoder1.ORDER_STATUS"));
         Assert.Equal("0", service.Output("decoder1.ORDER_ITEMS_COUNT"));
+        Assert.Equal("", service.Output("decoder1.ITEMS_DATA_STRING[1]"));
     }
 
     [Fact]

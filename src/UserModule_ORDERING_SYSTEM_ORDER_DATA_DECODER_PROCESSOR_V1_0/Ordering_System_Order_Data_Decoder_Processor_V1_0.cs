@@ -105,6 +105,11 @@ namespace UserModule_ORDERING_SYSTEM_ORDER_DATA_DECODER_PROCESSOR_V1_0
                     __context__.SourceCodeLine = 234;
                     ORDER_STATUS.Value = (ushort) ( 0 ) ; 
                     __context__.SourceCodeLine = 235;
+                    for ( I = 1; I <= ORDER_ITEMS_COUNT.Value; I++ )
+                        { 
+                        ITEMS_DATA_STRING[ I ] . UpdateValue ( ""  ) ; 
+                        } 
+                    
                     ORDER_ITEMS_COUNT.Value = (ushort) ( 0 ) ; 
                     } 
                 
